@@ -1,0 +1,10 @@
+namespace GraphingClaculator
+{
+    public interface IExpression
+    {
+        double Evaluate();
+        IExpression Differentiate(string byVar);
+        IExpression Simplify();
+        string ToString();
+    }
+}

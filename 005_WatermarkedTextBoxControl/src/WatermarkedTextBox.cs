@@ -1,0 +1,106 @@
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Documents;
+using System.Windows.Ink;
+using System.Windows.Media;
+using System.Windows.Media.Animation;
+using System.Windows.Controls.Primitives;
+
+namespace WatermarkedTextBoxControl
+{
+    public class WatermarkedTextBox : TextBox
+    {
+        #region DependencyProperties
+
+        public static readonly DependencyProperty DefaultTextProperty = DependencyProperty.Register("DefaultText", typeof(string), typeof(WatermarkedTextBox), new PropertyMetadata("Set Default Text..."));
+        public string DefaultText
+        {
+            get { return (string)GetValue(DefaultTextProperty); }
+            set { SetValue(DefaultTextProperty, value); }
+        }
+
+        public static readonly DependencyProperty WatermarkColorProperty = DependencyProperty.Register("WatermarkColor",typeof(Color),typeof(WatermarkedTextBox),new PropertyMetadata(Colors.Gray,new PropertyChangedCallback(OnWatermarkColorPropertyChanged)));
+        public Color WatermarkColor
+        {
+            get { return (Color)GetValue(WatermarkColorProperty); }
+            set{SetValue(WatermarkColorProperty, value);} 
+        }
+
+        private static void OnWatermarkColorPropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            WatermarkedTextBox txt = d as WatermarkedTextBox;
+            txt.WatermarkColor = (Color)e.NewValue;
+        }
+
+        #endregion
+
+        #region Event Handling
+        private EventHandler changedTextEventHandler = delegate { };
+        public event EventHandler WatermarkedTextChanged
+        {
+            add
+            {
+                EventHandler handler = changedTextEventHandler;
+                EventHandler previousHandler;
+                do
+                {
+                    previousHandler = handler;
+                    EventHandler newHandler = (EventHandler)Delegate.Combine(previousHandler, value);
+                    handler = System.Threading.Interlocked.CompareExchange<EventHandler>(ref changedTextEventHandler, newHandler, previousHandler);
+                }
+                while (handler != previousHandler);
+            }
+            remove
+            {
+                EventHandler handler = changedTextEventHandler;
+                EventHandler prev;
+
+                do
+                {
+                    prev = handler;
+                    EventHandler rem = (EventHandler)Delegate.Remove(prev, value);
+                    handler = System.Threading.Interlocked.CompareExchange<EventHandler>(ref changedTextEventHandler, rem, prev);
+                }
+                while (handler != prev);
+            }
+        }
+        #endregion
+
+        public WatermarkedTextBox()
+        {
+            this.TextChanged += new TextChangedEventHandler(OnWatermarkedTextBoxTextChanged);
+        }
+        public override void OnApplyTemplate()
+        {
+            this.Foreground = new SolidColorBrush(WatermarkColor);
+            this.FontStyle = FontStyles.Italic;
+            this.Text = DefaultText;
+            base.OnApplyTemplate();
+        }
+        void OnWatermarkedTextBoxTextChanged(object sender, TextChangedEventArgs e)
+        {
+            if (!String.Equals(this.Text, DefaultText, StringComparison.OrdinalIgnoreCase))
+            {
+                changedTextEventHandler(this, e);
+            }
+
+        }
+        protected override void OnGotFocus(RoutedEventArgs e)
+        {
+            if (String.Equals(this.Text, DefaultText, StringComparison.OrdinalIgnoreCase))
+            {
+                this.Text = String.Empty;
+            }
+            base.OnGotFocus(e);
+        }
+        protected override void OnLostFocus(RoutedEventArgs e)
+        {
+            if (String.IsNullOrEmpty(this.Text))
+            {
+                this.Text = this.DefaultText;
+            }
+            base.OnLostFocus(e);
+        }
+    }
+}
