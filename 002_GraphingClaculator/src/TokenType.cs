@@ -25,6 +25,7 @@ namespace GraphingClaculator
         Sqrt        = 1 << 8 | 1 << 9 | 1 << 10,
         Abs = 1 << 4 | 1 << 6 | 1 << 8 | 1 << 9 | 1 << 10 ,
         Factorial = 1 << 8 | 1 << 11,
+        ArcCosine = 1 << 7 | 1 << 11,
         //Brackets
         OpenParen   = 1 << 10,
         CloseParen = 1 << 11,

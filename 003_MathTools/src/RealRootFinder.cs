@@ -2,10 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
-using System.Windows.Controls;
-using System.Windows.Documents;
-using System.Windows.Ink;
-using System.Windows.Media.Animation;
 
 namespace MathTools
 {
@@ -244,6 +240,7 @@ namespace MathTools
                 double lower, double upper)
         {
             List<double> Roots = new List<double>();
+            symmetry = 0;
 
             for (int i = 0; i < 100; i++)
             {

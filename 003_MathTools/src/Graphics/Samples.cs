@@ -1,5 +1,7 @@
 namespace MathTools.Graphics
 {
+    using GraphingClaculator;
+
     public class Samples
     {
         public static FunctionCollection Load(FunctionType Category)

@@ -1,0 +1,8 @@
+using System.Collections.ObjectModel;
+
+namespace GraphingClaculator
+{
+    public class SerializableCollection<T> : ObservableCollection<T>
+    {
+    }
+}
