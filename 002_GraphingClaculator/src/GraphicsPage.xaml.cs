@@ -7,6 +7,8 @@ using System.Windows.Ink;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
 using GraphingClaculator.Graphics;
+using MathTools;
+using MathTools.Graphics;
 using SyntaxHighlighting;
 using System.Threading;
 

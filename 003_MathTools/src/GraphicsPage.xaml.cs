@@ -8,6 +8,8 @@ namespace MathTools
     using System.Windows.Controls;
     using System.Windows.Input;
     using System.Windows.Media.Animation;
+    using GraphingClaculator;
+    using GraphingClaculator.Graphics;
     using MathTools.Graphics;
     
     public partial class GraphicsPage : UserControl

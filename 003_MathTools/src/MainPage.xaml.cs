@@ -14,7 +14,7 @@ namespace MathTools
                 switch (breadCrumbListbox.SelectedIndex)
                 {
                     case 0:
-                        Contents.Content = new CalculatorPage();
+                        Contents.Content = new GraphingCalculator.MainPage();
                         break;
 
                     case 1:
