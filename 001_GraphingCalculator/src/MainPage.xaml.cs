@@ -10,6 +10,9 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
 using GraphingCalculator.Graphics;
+using GraphingClaculator;
+using GraphingClaculator.Graphics;
+using MathTools;
 
 namespace GraphingCalculator
 {
@@ -27,6 +30,7 @@ namespace GraphingCalculator
 		FunctionType lastRendered = FunctionType.TwoD;
 
 		private Function ActiveFunction;
+		private Plotter Plotter = new Plotter();
 
 		#region Initialize
 		/// <summary>
@@ -309,7 +313,7 @@ namespace GraphingCalculator
 						yMax.Text = sample.yMax;
 						uGrid.Text = sample.xGrid;
 						vGrid.Text = sample.yGrid;
-						GraphingCalculator.Graphics.Plotter.Reset3D();
+						Plotter.Reset3D();
 						break;
 					case FunctionType.Polar:
 						break;
@@ -633,6 +637,9 @@ namespace GraphingCalculator
 					xMax.Text = function.xMax;
 					yMin.Text = function.yMin;
 					yMax.Text = function.yMax;
+					tMin.Text = function.tMin;
+					tMax.Text = function.tMax;
+					tStep.Text = function.tStep;
 					break;
 
 				case FunctionType.ThreeDP:
@@ -665,7 +672,7 @@ namespace GraphingCalculator
 				{
 					ShowFunction2D();
 					Plot();
-					Plotter.DrawText(roots, new Point(10.0, 10.0));
+					Dispatcher.BeginInvoke(() => Plotter.DrawText(roots, new Point(10.0, 10.0)));
 				}
 				else
 				{
@@ -1036,6 +1043,8 @@ namespace GraphingCalculator
 					return;
 				}
 
+				Plotter.CanvasWidth = screen.ActualWidth;
+				Plotter.CanvasHeight = screen.ActualHeight;
 				Plotter.Plot( screenCanvas, ActiveFunction );
 				lastRendered = ActiveFunction.type;
 
