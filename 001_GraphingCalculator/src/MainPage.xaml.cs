@@ -918,7 +918,7 @@ namespace GraphingCalculator
 
 		private void OnTextBoxGotFocus( object sender, RoutedEventArgs e )
 		{
-			immediateIsFocused = true;
+			immediateIsFocused = sender.Equals( immediate );
 
 			// We don't want to let the user edit this text box directly!
 			if ( sender.Equals( screenText ) )
