@@ -78,14 +78,13 @@ namespace GraphingClaculator
 
                 if (char.IsDigit(c) || c == '.')
                 {
-                    while (i < text.Length && char.IsDigit(text[i]))
-                        i++;
+                    i = SkipDigits(text, i);
                     if (i < text.Length && text[i] == '.')
-                        for (i++; i < text.Length && char.IsDigit(text[i]); i++) ;
+                        i = SkipDigits(text, i + 1);
                     // an exponent as .NET writes it: 1E-05, 1E+16
-                    int sign = i + 1 < text.Length && (text[i + 1] == '-' || text[i + 1] == '+') ? 1 : 0;
-                    if (i + 1 + sign < text.Length && text[i] == 'E' && char.IsDigit(text[i + 1 + sign]))
-                        for (i += 1 + sign; i < text.Length && char.IsDigit(text[i]); i++) ;
+                    int digits = i + 1 < text.Length && (text[i + 1] == '-' || text[i + 1] == '+') ? i + 2 : i + 1;
+                    if (digits < text.Length && text[i] == 'E' && char.IsDigit(text[digits]))
+                        i = SkipDigits(text, digits);
                     tokens.Add(new Token(TokenType.Constant, text.Substring(start, i - start)));
                 }
                 else if (char.IsLetter(c))
@@ -104,6 +103,13 @@ namespace GraphingClaculator
             }
             tokens.Add(new Token(TokenType.EOF, ""));
             return tokens;
+        }
+
+        static int SkipDigits(string text, int i)
+        {
+            while (i < text.Length && char.IsDigit(text[i]))
+                i++;
+            return i;
         }
 
         static TokenType Operator(char c)
