@@ -107,17 +107,9 @@ namespace Kit3D.Windows.Media.Media3D
 
     public class AxisAngleRotation3D
     {
+        /// <param name="angle">In degrees.</param>
         public AxisAngleRotation3D(Vector3D axis, double angle)
         {
-            Axis = axis;
-            Angle = angle;
         }
-
-        public Vector3D Axis { get; private set; }
-
-        /// <summary>
-        /// In degrees.
-        /// </summary>
-        public double Angle { get; private set; }
     }
 }
