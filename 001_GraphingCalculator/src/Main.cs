@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
@@ -483,6 +484,9 @@ namespace GraphingCalculator
                     xMax.Text = function.xMax;
                     yMin.Text = function.yMin;
                     yMax.Text = function.yMax;
+                    tMin.Text = function.tMin;
+                    tMax.Text = function.tMax;
+                    tStep.Text = function.tStep;
                     break;
 
                 // for x(u,v), y(u,v), z(u,v) parametric functions
@@ -507,7 +511,16 @@ namespace GraphingCalculator
 
         private void rootFinder_Click(object sender, RoutedEventArgs e)
         {
-            string rootText = FindRoots();
+            string rootText;
+            try
+            {
+                rootText = FindRoots();
+            }
+            catch (Exception)
+            {
+                ShowErrors("Failed to find roots.");
+                return;
+            }
             if (!String.IsNullOrEmpty(rootText))
             {
                 if (((Button)sender).Name == "rootToolbarButton")
@@ -555,7 +568,7 @@ namespace GraphingCalculator
                 evalMin.Text = string.Empty;
                 evalMax.Text = string.Empty;
 
-                if (yFunction.Text.Contains('t') || yFunction.Text.Contains('u') || yFunction.Text.Contains('v'))
+                if (Regex.IsMatch(yFunction.Text, @"(?<!\p{L})[tuv](?!\p{L})", RegexOptions.IgnoreCase))
                 {
                     ShowErrors("Only variable 'x' is accepted in 2D functions.");
                     return;
@@ -576,6 +589,8 @@ namespace GraphingCalculator
             catch
             {
                 evalBox.Visibility = Visibility.Collapsed;
+                VariableExpression.Undefine("x");
+                ShowErrors("Failed to evaluate the function.");
             }
         }
 
@@ -624,7 +639,7 @@ namespace GraphingCalculator
                 {
                     mesg = mesg + "\n" + message.InnerException.Message;
                 }
-                ShowErrors("Failed to graph equation.");
+                ShowErrors("Failed to graph equation.\n" + mesg);
             }
         }
 
@@ -803,7 +818,7 @@ namespace GraphingCalculator
 
         private void OnTextBoxGotFocus(object sender, RoutedEventArgs e)
         {
-            immediateIsFocused = true;
+            immediateIsFocused = sender.Equals(immediate);
             if (sender.Equals(screenText))
             {
                 immediate.Focus();
@@ -833,11 +848,11 @@ namespace GraphingCalculator
 
             if (e.Delta > 0)
             {
-                Zoom(Math.Exp((double)(e.Delta / 120)) * mul);
+                Zoom(Math.Exp((double)e.Delta / 120) * mul);
             }
             else
             {
-                Zoom(Math.Exp((double)(e.Delta / 120)) / mul);
+                Zoom(Math.Exp((double)e.Delta / 120) / mul);
             }
 
             e.Handled = true;
@@ -847,10 +862,18 @@ namespace GraphingCalculator
         {
             scale = 1 / scale; // output you way zoom into the graph intuitively
 
-            this.xMin.Text = (this.XMin * scale).ToString();
-            this.xMax.Text = (this.XMax * scale).ToString();
-            this.yMax.Text = (this.YMax * scale).ToString();
-            this.yMin.Text = (this.YMin * scale).ToString();
+            try
+            {
+                double xmin = this.XMin, xmax = this.XMax, ymin = this.YMin, ymax = this.YMax;
+                this.xMin.Text = (xmin * scale).ToString();
+                this.xMax.Text = (xmax * scale).ToString();
+                this.yMax.Text = (ymax * scale).ToString();
+                this.yMin.Text = (ymin * scale).ToString();
+            }
+            catch (Exception)
+            {
+                return;     // a limit box holds no constant: no zoom
+            }
             Plotter.Scale(scale);
         }
 

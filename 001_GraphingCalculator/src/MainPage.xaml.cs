@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
@@ -664,7 +665,16 @@ namespace GraphingCalculator
 		/// </summary>
 		private void rootFinder_Click( object sender, RoutedEventArgs e )
 		{
-			string roots = FindRoots();
+			string roots;
+			try
+			{
+				roots = FindRoots();
+			}
+			catch ( Exception )
+			{
+				ShowErrors( "Failed to find roots." );
+				return;
+			}
 
 			if ( !string.IsNullOrEmpty( roots ) )
 			{
@@ -716,7 +726,7 @@ namespace GraphingCalculator
 			{
 				evalMin.Text = string.Empty;
 				evalMax.Text = string.Empty;
-				if ( ( yFunction.Text.Contains( 't' ) || yFunction.Text.Contains( 'u' ) || yFunction.Text.Contains( 'v' ) ) )
+				if ( Regex.IsMatch( yFunction.Text, @"(?<!\p{L})[tuv](?!\p{L})", RegexOptions.IgnoreCase ) )
 				{
 					ShowErrors( "Only variable 'x' is accepted in 2D functions." );
 					return;
@@ -735,6 +745,8 @@ namespace GraphingCalculator
 			catch
 			{
 				evalBox.Visibility = Visibility.Collapsed;
+				VariableExpression.Undefine( "x" );
+				ShowErrors( "Failed to evaluate the function." );
 			}
 		}
 		#endregion
@@ -939,9 +951,9 @@ namespace GraphingCalculator
 				( Keyboard.Modifiers & ModifierKeys.Windows ) == ModifierKeys.Windows ) scale = 0.5;
 
 			if ( e.Delta > 0 )
-				Zoom( Math.Exp( e.Delta / 120 ) * scale );
+				Zoom( Math.Exp( e.Delta / 120.0 ) * scale );
 			else
-				Zoom( Math.Exp( e.Delta / 120 ) / scale );
+				Zoom( Math.Exp( e.Delta / 120.0 ) / scale );
 
 			scale = 1.0;
 			e.Handled = true;
@@ -951,10 +963,18 @@ namespace GraphingCalculator
 		{
 			scale = 1.0 / scale;
 
-			xMin.Text = ( XMin * scale ).ToString();
-			xMax.Text = ( XMax * scale ).ToString();
-			yMax.Text = ( YMax * scale ).ToString();
-			yMin.Text = ( YMin * scale ).ToString();
+			try
+			{
+				double xmin = XMin, xmax = XMax, ymin = YMin, ymax = YMax;
+				xMin.Text = ( xmin * scale ).ToString();
+				xMax.Text = ( xmax * scale ).ToString();
+				yMax.Text = ( ymax * scale ).ToString();
+				yMin.Text = ( ymin * scale ).ToString();
+			}
+			catch ( Exception )
+			{
+				return;	// a limit box holds no constant: no zoom
+			}
 			Plotter.Scale( scale );
 		}
 
@@ -1056,7 +1076,7 @@ namespace GraphingCalculator
 				if ( exception.InnerException != null )
 					Message += "\n" + exception.InnerException.Message;
 
-				ShowErrors( "Failed to graph equation." );
+				ShowErrors( "Failed to graph equation.\n" + Message );
 			}
 		}
 
