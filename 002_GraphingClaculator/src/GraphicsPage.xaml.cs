@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Ink;
@@ -91,7 +92,15 @@ namespace GraphingClaculator
 
         private void rootFinder_Click(object sender, RoutedEventArgs e)
         {
-            FindRoots();
+            try
+            {
+                FindRoots();
+            }
+            catch (Exception)
+            {
+                rootsListBox.ItemsSource = null;
+                ShowErrors("Failed to find roots.");
+            }
         }
 
         private void FindRoots()
@@ -116,9 +125,7 @@ namespace GraphingClaculator
             {
                 evalOutputTextBox.Text = string.Empty;
                 Function currentFunction = CurrentFunction;
-                if (currentFunction.yExpression.Contains('t') ||
-                    currentFunction.yExpression.Contains('u') ||
-                    currentFunction.yExpression.Contains('v'))
+                if (Regex.IsMatch(currentFunction.yExpression, @"(?<!\p{L})[tuv](?!\p{L})", RegexOptions.IgnoreCase))
                 {
                     ShowErrors("Only variable 'x' is accepted in 2D functions.");
                     return;
@@ -146,6 +153,8 @@ namespace GraphingClaculator
                 worker = new BackgroundWorker();
                 worker.RunWorkerCompleted += (s, e) =>
                     {
+                        if (e.Error != null)
+                            ShowErrors(e.Error.Message);
                         plotBusyIndicator.Dispatcher.BeginInvoke(() => plotBusyIndicator.IsBusy = false);
                     };
                 
@@ -182,7 +191,7 @@ namespace GraphingClaculator
                 (Keyboard.Modifiers & ModifierKeys.Apple) == ModifierKeys.Apple)
                 boost = 0.5;
 
-            double zoomFactor = Math.Exp(e.Delta / 120); //120 is the mouse wheel's step width
+            double zoomFactor = Math.Exp(e.Delta / 120.0); //120 is the mouse wheel's step width
             if (e.Delta > 0)
                 Zoom(zoomFactor * boost);
             else
@@ -199,7 +208,7 @@ namespace GraphingClaculator
 
         private string ScaleString(double value, double scale)
         {
-            return (double.Parse(CurrentFunction.xMin) * scale).ToString();
+            return (value * scale).ToString();
         }
 
         private void graphicsTabControl_SelectionChanged(object sender, SelectionChangedEventArgs e)

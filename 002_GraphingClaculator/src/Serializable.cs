@@ -19,8 +19,10 @@ namespace GraphingClaculator
                     TypeObj.Serialize(StreamObj, this);
                 }
             }
-            catch
-            { }
+            catch (Exception exc)
+            {
+                throw new IOException("\"" + FileName + "\" could not be written.", exc);
+            }
         }
 
         public byte[] WriteXML()
@@ -54,9 +56,9 @@ namespace GraphingClaculator
                     return (T)TypeObj.Deserialize(StreamObj);
                 }
             }
-            catch
+            catch (Exception exc)
             {
-                return default(T);
+                throw new IOException("\"" + FileName + "\" could not be read.", exc);
             }
         }
 

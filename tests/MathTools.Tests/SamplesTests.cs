@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using GraphingClaculator;
 using Xunit;
@@ -48,6 +50,16 @@ namespace MathTools.Tests
             }
             foreach (string name in new[] { "x", "t", "u", "v" })
                 VariableExpression.Undefine(name);
+        }
+
+        [Fact]
+        public void AFunctionThatCannotBeWrittenOrReadThrows()
+        {
+            Function parabola = new Function("Parabola", "x^2", "0", "5", "-10", "10");
+            string missing = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString(), "parabola.xml");
+
+            Assert.Throws<IOException>(() => parabola.WriteXML(missing));
+            Assert.Throws<IOException>(() => parabola.ReadXML(missing));
         }
 
         [Fact]

@@ -366,7 +366,8 @@ namespace GraphingClaculator.Graphics
                 viewport.Children.Clear();
                 CreateCameraAndLight(Mesh.AbsMaximum);
 
-                // Add Lights in the scene
+                // Add Lights in the scene, in place of the last plot's
+                viewport.Lights.Clear();
                 viewport.Lights.Add(new ModelVisual3D() { Content = alight });
 
                 foreach (DirectionalLight d in DirectionalLights)
