@@ -37,7 +37,7 @@ namespace MathTools
                 string output = "";
                 for (int k = 0; k < real.Length; k++)
                     output += "X" + k + "  =" + Math.Round(real[k], 6)
-                        + (imaginary[k] < 0 ? " - " : " + ") + Math.Abs(Math.Round(imaginary[k], 6)) + "i" + Environment.NewLine;
+                        + (Math.Round(imaginary[k], 6) < 0 ? " - " : " + ") + Math.Abs(Math.Round(imaginary[k], 6)) + "i" + Environment.NewLine;
 
                 resultTextBlock.Text = output;
             }

@@ -3,6 +3,7 @@ namespace MathTools
     using System;
     using System.ComponentModel;
     using System.Linq;
+    using System.Text.RegularExpressions;
     using System.Threading;
     using System.Windows;
     using System.Windows.Controls;
@@ -86,7 +87,15 @@ namespace MathTools
 
         private void rootFinder_Click(object sender, RoutedEventArgs e)
         {
-            FindRoots();            
+            try
+            {
+                FindRoots();
+            }
+            catch (Exception)
+            {
+                this.rootsListBox.ItemsSource = null;
+                this.ShowErrors("Failed to find roots.");
+            }
         }
 
         void FindRoots()
@@ -111,7 +120,7 @@ namespace MathTools
                 evalOutputTextBox.Text = string.Empty;
                 var current = this.CurrentFunction;
 
-                if (current.yExpression.Contains('t') || current.yExpression.Contains('u') || current.yExpression.Contains('v'))
+                if (Regex.IsMatch(current.yExpression, @"(?<!\p{L})[tuv](?!\p{L})", RegexOptions.IgnoreCase))
                 {
                     this.ShowErrors("Only variable 'x' is accepted in 2D functions.");
                     return;
@@ -137,6 +146,8 @@ namespace MathTools
                 worker = new BackgroundWorker();
                 worker.RunWorkerCompleted += (s, e) =>
                 {
+                    if (e.Error != null)
+                        this.ShowErrors(e.Error.Message);
                     this.plotBusyIndicator.Dispatcher.BeginInvoke(new Action(() => this.plotBusyIndicator.IsBusy = false));
                 };
                 worker.DoWork += (s, e) =>
@@ -169,7 +180,7 @@ namespace MathTools
 
             if ((Keyboard.Modifiers & ModifierKeys.Control) == ModifierKeys.Control || (Keyboard.Modifiers & ModifierKeys.Apple) == ModifierKeys.Apple )
                 speedMargin = 0.5;
-            double scale = Math.Exp((double)(e.Delta / 120));
+            double scale = Math.Exp((double)e.Delta / 120);
             if (e.Delta > 0)
                 this.Zoom(scale * speedMargin);
             else
@@ -185,7 +196,7 @@ namespace MathTools
 
         string ScaleString(double value, double scale)
         {
-            return (double.Parse(this.CurrentFunction.xMin) * scale).ToString();
+            return (value * scale).ToString();
         }
 
         private void graphicsTabControl_SelectionChanged(object sender, SelectionChangedEventArgs e)

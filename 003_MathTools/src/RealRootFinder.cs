@@ -251,7 +251,7 @@ namespace MathTools
                     if (RootFound >= lower + symmetry && RootFound <= upper)
                     {
                         Roots.Add(RootFound);
-                        lower = RootFound + symmetry;
+                        lower = RootFound + symmetry + Tolerance;
                     }
 
                     if (Roots.Count >= 5)

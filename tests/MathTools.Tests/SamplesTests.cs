@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using GraphingClaculator;
+using GraphingClaculator.Graphics;
 using Xunit;
 
 namespace MathTools.Tests
@@ -50,6 +51,23 @@ namespace MathTools.Tests
             }
             foreach (string name in new[] { "x", "t", "u", "v" })
                 VariableExpression.Undefine(name);
+        }
+
+        [Fact]
+        public void TheDiamondIsTheOctahedronOfPointsWhoseAbsoluteCoordinatesAddToOne()
+        {
+            IEnumerable<Function> diamonds = GraphingCalculator.Graphics.Samples.Load(FunctionType.ThreeDP)
+                .Concat(MathTools.Graphics.Samples.Load(FunctionType.ThreeDP)).Where(sample => sample.Name == "Diamond");
+
+            Assert.Equal(2, diamonds.Count());
+            foreach (Function diamond in diamonds)
+            {
+                // as Plotter builds the surface of a 3D parametric function
+                FunctionMesh mesh = new FunctionMesh(diamond.xExpression, diamond.yExpression, diamond.zExpression,
+                    diamond.XMin, diamond.XMax, diamond.YMin, diamond.YMax);
+                foreach (var point in mesh.CreateMesh(diamond.XGrid + 1, diamond.YGrid + 1).Positions)
+                    Assert.Equal(1, Math.Abs(point.X) + Math.Abs(point.Y) + Math.Abs(point.Z), 9);
+            }
         }
 
         [Fact]

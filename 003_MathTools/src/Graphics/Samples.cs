@@ -107,7 +107,7 @@ namespace MathTools.Graphics
                     Current.Add(new Function("Diamond",
                         "cos(u)*cos(v)*(abs(cos(4*u/4)) + abs(sin(4*u/4)))^(-1)*(abs(cos(4*v/4)) + abs(sin(4*v/4)))^(-1)",
                         "cos(u)*sin(v)*(abs(cos(4*u/4)) + abs(sin(4*u/4)))^(-1)*(abs(cos(4*v/4)) + abs(sin(4*v/4)))^(-1)",
-                        "sin(u)*(abs(cos(4*u/4))^100 + abs(sin(4*u/4))^100)^(-1/100)", "-pi/2", "pi/2", "0", "2pi", "48", "24", 0));
+                        "sin(u)*(abs(cos(4*u/4)) + abs(sin(4*u/4)))^(-1)", "-pi/2", "pi/2", "0", "2pi", "48", "24", 0));
                     Current.Add(new Function("Triaxial Hexatorous",
                         "sin(u) / (sqrt(2) + cos(v))", "sin(u+2*pi/3) / (sqrt(2) + cos(v+2*pi/3))",
                         "cos(u-2*pi/3) / (sqrt(2) + cos(v-2*pi/3))", "-pi", "pi", "-pi", "pi", "48", "24", 0));
