@@ -46,9 +46,9 @@ internal sealed class KeywordHighlighter : DisposableResource
         _keys.Append(@"\b)(?![\w""'~@$%])");
         Collection.Add(new SyntaxHighlightRules(_keys.ToString(), "", new SolidColorBrush((Color)ColorConverter.ConvertFromString("#FF0600FF"))));
         string _comments = @"(//.*?$|/\*.*?\*/)";
-        Collection.Add(new SyntaxHighlightRules(_comments, "", new SolidColorBrush((Color)ColorConverter.ConvertFromString("#FF0600FF"))));
+        Collection.Add(new SyntaxHighlightRules(_comments, "", new SolidColorBrush((Color)ColorConverter.ConvertFromString(SyntaxColors.CommentColor))));
         string _strings = "(\".*?\"|\'.*?\')";
-        Collection.Add(new SyntaxHighlightRules(_strings, "", new SolidColorBrush((Color)ColorConverter.ConvertFromString("#FF0600FF"))));
+        Collection.Add(new SyntaxHighlightRules(_strings, "", new SolidColorBrush((Color)ColorConverter.ConvertFromString(SyntaxColors.StringColor))));
         return base.CreateTokens(Collection, true);
     }
 

@@ -55,7 +55,7 @@ internal sealed class HtmlHighlighter : DisposableResource
                             }
                             break;
                         case System.Xml.XmlNodeType.Text:
-                            System.Windows.Media.Brush Color = GetDecorationBrush(HtmlTextDecoration.Bold);
+                            System.Windows.Media.Brush Color = GetDecorationBrush(SecondBoldMode ? HtmlTextDecoration.Bold : SecondItalicMode ? HtmlTextDecoration.Italic : HtmlTextDecoration.None);
                             tr.Add(new SyntaxTextRange(xml.Value, Color, SecondBoldMode, SecondItalicMode));
                             break;
                         case System.Xml.XmlNodeType.Whitespace:
@@ -84,9 +84,9 @@ internal sealed class HtmlHighlighter : DisposableResource
 
         string _keywords = @"(&nbsp;|&quot;|&apos;|&lt;|&gt;)";
         Collection.Add(new SyntaxHighlightRules(_keywords, "", new SolidColorBrush((Color)ColorConverter.ConvertFromString(SyntaxColors.KeywordColor))));
-        string _strings = "(\"|\'.*?\')";
+        string _strings = "(\".*?\"|\'.*?\')";
         Collection.Add(new SyntaxHighlightRules(_strings, "", new SolidColorBrush((Color)ColorConverter.ConvertFromString(SyntaxColors.StringColor))));
-        string _elements = @"((?<=<)[^>\s]*)|((?</)[^>\s]*)+";
+        string _elements = @"((?<=<)[^>\s]*)|((?<=</)[^>\s]*)+";
         Collection.Add(new SyntaxHighlightRules(_elements, "", new SolidColorBrush((Color)ColorConverter.ConvertFromString(SyntaxColors.IdentifierColor))));
         return base.CreateTokens(Collection, true);
     }
