@@ -30,7 +30,8 @@ namespace WatermarkedTextBoxControl
         private static void OnWatermarkColorPropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             WatermarkedTextBox txt = d as WatermarkedTextBox;
-            txt.WatermarkColor = (Color)e.NewValue;
+            if (String.Equals(txt.Text, txt.DefaultText, StringComparison.Ordinal))
+                txt.Foreground = new SolidColorBrush((Color)e.NewValue);
         }
 
         #endregion
@@ -73,14 +74,17 @@ namespace WatermarkedTextBoxControl
         }
         public override void OnApplyTemplate()
         {
-            this.Foreground = new SolidColorBrush(WatermarkColor);
-            this.FontStyle = FontStyles.Italic;
-            this.Text = DefaultText;
+            if (String.IsNullOrEmpty(this.Text))
+            {
+                this.Foreground = new SolidColorBrush(WatermarkColor);
+                this.FontStyle = FontStyles.Italic;
+                this.Text = DefaultText;
+            }
             base.OnApplyTemplate();
         }
         void OnWatermarkedTextBoxTextChanged(object sender, TextChangedEventArgs e)
         {
-            if (!String.Equals(this.Text, DefaultText, StringComparison.OrdinalIgnoreCase))
+            if (!String.Equals(this.Text, DefaultText, StringComparison.Ordinal))
             {
                 changedTextEventHandler(this, e);
             }
@@ -88,8 +92,10 @@ namespace WatermarkedTextBoxControl
         }
         protected override void OnGotFocus(RoutedEventArgs e)
         {
-            if (String.Equals(this.Text, DefaultText, StringComparison.OrdinalIgnoreCase))
+            if (String.Equals(this.Text, DefaultText, StringComparison.Ordinal))
             {
+                this.ClearValue(ForegroundProperty);
+                this.ClearValue(FontStyleProperty);
                 this.Text = String.Empty;
             }
             base.OnGotFocus(e);
@@ -98,6 +104,8 @@ namespace WatermarkedTextBoxControl
         {
             if (String.IsNullOrEmpty(this.Text))
             {
+                this.Foreground = new SolidColorBrush(WatermarkColor);
+                this.FontStyle = FontStyles.Italic;
                 this.Text = this.DefaultText;
             }
             base.OnLostFocus(e);
