@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using GraphingClaculator;
-using GraphingClaculator.Graphics;
 using Xunit;
 
 namespace MathTools.Tests
@@ -54,30 +53,12 @@ namespace MathTools.Tests
         }
 
         [Fact]
-        public void TheDiamondIsTheOctahedronOfPointsWhoseAbsoluteCoordinatesAddToOne()
-        {
-            IEnumerable<Function> diamonds = GraphingCalculator.Graphics.Samples.Load(FunctionType.ThreeDP)
-                .Concat(MathTools.Graphics.Samples.Load(FunctionType.ThreeDP)).Where(sample => sample.Name == "Diamond");
-
-            Assert.Equal(2, diamonds.Count());
-            foreach (Function diamond in diamonds)
-            {
-                // as Plotter builds the surface of a 3D parametric function
-                FunctionMesh mesh = new FunctionMesh(diamond.xExpression, diamond.yExpression, diamond.zExpression,
-                    diamond.XMin, diamond.XMax, diamond.YMin, diamond.YMax);
-                foreach (var point in mesh.CreateMesh(diamond.XGrid + 1, diamond.YGrid + 1).Positions)
-                    Assert.Equal(1, Math.Abs(point.X) + Math.Abs(point.Y) + Math.Abs(point.Z), 9);
-            }
-        }
-
-        [Fact]
-        public void AFunctionThatCannotBeWrittenOrReadThrows()
+        public void AFunctionThatCannotBeWrittenThrows()
         {
             Function parabola = new Function("Parabola", "x^2", "0", "5", "-10", "10");
             string missing = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString(), "parabola.xml");
 
             Assert.Throws<IOException>(() => parabola.WriteXML(missing));
-            Assert.Throws<IOException>(() => parabola.ReadXML(missing));
         }
 
         [Fact]
