@@ -450,9 +450,7 @@ namespace GraphingCalculator
         // used by various METHODS which need function selection from predefined functions
         private void PopulateSamples(FunctionType sampleCategory)
         {
-            var something = from sample in Samples.Load(sampleCategory) select sample;
-
-            comboSamples.ItemsSource = from sample in something
+            comboSamples.ItemsSource = from sample in Samples.Load(sampleCategory)
                                        orderby sample.Name
                                        select sample;
         }

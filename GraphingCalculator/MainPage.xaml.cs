@@ -57,7 +57,7 @@ namespace GraphingCalculator
 			immediate.Focus();
 
 			screen.Background = new SolidColorBrush( 
-				(Color) ColorConverter.ConvertFromString( "#ffeeeeee" )
+				ColorConverter.ConvertFromString( "#ffeeeeee" )
 			);
 
 			Plotter.Initialize( screen );
@@ -95,7 +95,7 @@ namespace GraphingCalculator
 		private void ShowScreenText()
 		{
 			screen.Background = new SolidColorBrush(
-				(Color) ColorConverter.ConvertFromString( "#ffeeeeee" )
+				ColorConverter.ConvertFromString( "#ffeeeeee" )
 			);
 
 			screenCanvas.Visibility = Visibility.Collapsed;
@@ -110,7 +110,7 @@ namespace GraphingCalculator
 		private void ShowGraphicsMenu()
 		{
 			screen.Background = new SolidColorBrush(
-				(Color) ColorConverter.ConvertFromString( "#ffeeeeee" )
+				ColorConverter.ConvertFromString( "#ffeeeeee" )
 			);
 
 			HideScreenText();
@@ -134,16 +134,16 @@ namespace GraphingCalculator
 			lblxMin.Text = "x|min";
 			lblxMax.Text = "x|max";
 			lblFy.Text = "y=";
-			xBox.Visibility = System.Windows.Visibility.Visible;
-			fyBox.Visibility = System.Windows.Visibility.Visible;
+			xBox.Visibility = Visibility.Visible;
+			fyBox.Visibility = Visibility.Visible;
 			rootToolbarButton.Visibility = Visibility.Visible;
 			evaluateButton.Visibility = Visibility.Visible;
 			rootNumPadButton.IsEnabled = true;
-			fxBox.Visibility = System.Windows.Visibility.Collapsed;
-			fzBox.Visibility = System.Windows.Visibility.Collapsed;
-			yBox.Visibility = System.Windows.Visibility.Collapsed;
-			tBox.Visibility = System.Windows.Visibility.Collapsed;
-			gridBox.Visibility = System.Windows.Visibility.Collapsed;
+			fxBox.Visibility = Visibility.Collapsed;
+			fzBox.Visibility = Visibility.Collapsed;
+			yBox.Visibility = Visibility.Collapsed;
+			tBox.Visibility = Visibility.Collapsed;
+			gridBox.Visibility = Visibility.Collapsed;
 			evalBox.Visibility = Visibility.Collapsed;
 			PopulateSamples(FunctionType.TwoD);
 		}
@@ -156,15 +156,15 @@ namespace GraphingCalculator
 			lblyMax.Text = "y|max";
 			lblFx.Text = "x( t )=";
 			lblFy.Text = "y( t )=";
-			yBox.Visibility = System.Windows.Visibility.Visible;
-			xBox.Visibility = System.Windows.Visibility.Visible;
-			tBox.Visibility = System.Windows.Visibility.Visible;
-			fxBox.Visibility = System.Windows.Visibility.Visible;
-			fyBox.Visibility = System.Windows.Visibility.Visible;
+			yBox.Visibility = Visibility.Visible;
+			xBox.Visibility = Visibility.Visible;
+			tBox.Visibility = Visibility.Visible;
+			fxBox.Visibility = Visibility.Visible;
+			fyBox.Visibility = Visibility.Visible;
 			rootNumPadButton.IsEnabled = false;
 			rootToolbarButton.Visibility = Visibility.Collapsed;
-			fzBox.Visibility = System.Windows.Visibility.Collapsed;
-			gridBox.Visibility = System.Windows.Visibility.Collapsed;
+			fzBox.Visibility = Visibility.Collapsed;
+			gridBox.Visibility = Visibility.Collapsed;
 			evalBox.Visibility = Visibility.Collapsed;
 			evaluateButton.Visibility = Visibility.Collapsed;
 			PopulateSamples(FunctionType.TwoDP);
@@ -179,15 +179,15 @@ namespace GraphingCalculator
 			lblFx.Text = "x( u,v )=";
 			lblFy.Text = "y( u,v )=";
 			lblFz.Text = "z( u,v )=";
-			yBox.Visibility = System.Windows.Visibility.Visible;
-			xBox.Visibility = System.Windows.Visibility.Visible;
-			gridBox.Visibility = System.Windows.Visibility.Visible;
-			fxBox.Visibility = System.Windows.Visibility.Visible;
-			fyBox.Visibility = System.Windows.Visibility.Visible;
-			fzBox.Visibility = System.Windows.Visibility.Visible;
+			yBox.Visibility = Visibility.Visible;
+			xBox.Visibility = Visibility.Visible;
+			gridBox.Visibility = Visibility.Visible;
+			fxBox.Visibility = Visibility.Visible;
+			fyBox.Visibility = Visibility.Visible;
+			fzBox.Visibility = Visibility.Visible;
 			rootNumPadButton.IsEnabled = false;
 			rootToolbarButton.Visibility = Visibility.Collapsed;
-			tBox.Visibility = System.Windows.Visibility.Collapsed;
+			tBox.Visibility = Visibility.Collapsed;
 			evalBox.Visibility = Visibility.Collapsed;
 			evaluateButton.Visibility = Visibility.Collapsed;
 			PopulateSamples(FunctionType.ThreeDP);
@@ -280,7 +280,7 @@ namespace GraphingCalculator
 		{
 			Reset();
 			screen.Background = new SolidColorBrush(
-				(Color) ColorConverter.ConvertFromString( "#ffeeeeee" )
+				ColorConverter.ConvertFromString( "#ffeeeeee" )
 			);
 		}
 
@@ -564,7 +564,7 @@ namespace GraphingCalculator
 
 		private void Clear( object sender, RoutedEventArgs args )
 		{
-			if ( (object) screenText.SourceCode != null )
+			if ( screenText.SourceCode != null )
 			{
 				screenText.Text = "";
 			}
@@ -611,7 +611,6 @@ namespace GraphingCalculator
 		{
 			List<Function> samples = Samples.Load( sampleCategory );
 			comboSamples.ItemsSource = samples
-				.Select(sample => sample)
 				.OrderBy(sample => sample.Name);
 		}
 
@@ -955,7 +954,6 @@ namespace GraphingCalculator
 			else
 				Zoom( Math.Exp( e.Delta / 120.0 ) / scale );
 
-			scale = 1.0;
 			e.Handled = true;
 		}
 
