@@ -19,7 +19,7 @@ namespace GraphingClaculator.Graphics
 
         Kit3D.Windows.Controls.Viewport3D _viewport;
         Kit3D.Windows.Media.Media3D.PerspectiveCamera _camera;
-        Kit3D.Windows.Media.Media3D.AmbientLight alight = null;
+        Kit3D.Windows.Media.Media3D.AmbientLight ambientLight = null;
 
         // UI variable
         System.Windows.Controls.Grid _screen;
@@ -93,7 +93,7 @@ namespace GraphingClaculator.Graphics
             Point3D Center = new Point3D(BoundingBox.X * 0.5, BoundingBox.Y * 0.5, BoundingBox.Z * 0.5);
             int FieldOfView = 60;
             double CameraDistance = (BoundingBox.Z * 0.5) / Math.Sin((Math.PI * FieldOfView) / 360);
-            camera.Position = new Point3D(0, 0, (5) * (Center.Z + CameraDistance));
+            camera.Position = new Point3D(0, 0, 5 * (Center.Z + CameraDistance));
             camera.LookDirection = new Vector3D(0, 0, -10);
             camera.UpDirection = new Vector3D(0, 1, 0);
             camera.NearPlaneDistance = 1;
@@ -101,10 +101,10 @@ namespace GraphingClaculator.Graphics
             camera.FieldOfView = FieldOfView;
             viewport.Camera = camera;
 
-            alight = new AmbientLight(System.Windows.Media.Color.FromArgb(255, 104, 104, 104));
+            ambientLight = new AmbientLight(System.Windows.Media.Color.FromArgb(255, 104, 104, 104));
 
             DirectionalLights = new List<DirectionalLight>();
-            var color = (Color)ColorConverter.ConvertFromString("FFF5F4DA");
+            var color = ColorConverter.ConvertFromString("FFF5F4DA");
 
             DirectionalLights.Add(new DirectionalLight(color, new Vector3D(0.8, 0.8, 0)));
             DirectionalLights.Add(new DirectionalLight(color, new Vector3D(0.8, -0.8, 0)));
@@ -215,7 +215,7 @@ namespace GraphingClaculator.Graphics
         {
             try
             {
-                IExpression ximplexp = FunctionParser.Parse(_Function.yExpression);
+                IExpression fx = FunctionParser.Parse(_Function.yExpression);
 
                 double Width = CanvasWidth;
                 double Height = CanvasHeight;
@@ -236,7 +236,7 @@ namespace GraphingClaculator.Graphics
                     VariableExpression.Define("x", xs);
 
                     double x = (xs + xoffset) * xScale;
-                    double y = (yoffset - ximplexp.Evaluate()) * yScale;
+                    double y = (yoffset - fx.Evaluate()) * yScale;
                     points.Add(ClampedPoint(x, y));
                 }
 
@@ -338,7 +338,7 @@ namespace GraphingClaculator.Graphics
                 IExpression x = FunctionParser.Parse(_Function.xExpression);
                 IExpression y = FunctionParser.Parse(_Function.yExpression);
                 IExpression z = FunctionParser.Parse(_Function.zExpression);
-                Model3DGroup Model3DGroup = new Model3DGroup();
+                Model3DGroup group = new Model3DGroup();
 
                 FunctionMesh Mesh = new FunctionMesh(_Function.xExpression, _Function.yExpression, _Function.zExpression, XMin, XMax, YMin, YMax);
 
@@ -346,21 +346,21 @@ namespace GraphingClaculator.Graphics
                 model.Geometry = Mesh.CreateMesh(XGrid + 1, YGrid + 1);
 
                 SolidColorBrush brush = new SolidColorBrush(
-                (Color)ColorConverter.ConvertFromString("FF9CE6DD"));
-                SolidColorBrush brush1 = new SolidColorBrush(
-                    (Color)ColorConverter.ConvertFromString("FFFCCC6F"));
+                ColorConverter.ConvertFromString("FF9CE6DD"));
+                SolidColorBrush backBrush = new SolidColorBrush(
+                    ColorConverter.ConvertFromString("FFFCCC6F"));
 
                 model.Material = new DiffuseMaterial(new Kit3DBrush(brush));
-                model.BackMaterial = new DiffuseMaterial(new Kit3DBrush(brush1));
+                model.BackMaterial = new DiffuseMaterial(new Kit3DBrush(backBrush));
                 model.SeamSmoothing = 1;
 
-                Model3DGroup.Children.Add(model);
+                group.Children.Add(model);
 
                 // if rendering the path for a second time, copy the original rotation into the new graph
                 if (viewport.Children.Count > 0)
                 {
                     // we want to keep the same angle, so we copy the transform
-                    Model3DGroup.Transform = ((Model3DGroup)((ModelVisual3D)viewport.Children[0]).Content).Transform;
+                    group.Transform = ((Model3DGroup)((ModelVisual3D)viewport.Children[0]).Content).Transform;
                 }
 
                 viewport.Children.Clear();
@@ -368,15 +368,15 @@ namespace GraphingClaculator.Graphics
 
                 // Add Lights in the scene, in place of the last plot's
                 viewport.Lights.Clear();
-                viewport.Lights.Add(new ModelVisual3D() { Content = alight });
+                viewport.Lights.Add(new ModelVisual3D() { Content = ambientLight });
 
                 foreach (DirectionalLight d in DirectionalLights)
                     viewport.Lights.Add(new ModelVisual3D() { Content = d });
 
                 modelVisual = new ModelVisual3D();
-                modelVisual.Content = Model3DGroup;
+                modelVisual.Content = group;
 
-                viewport.Children.Add(new ModelVisual3D() { Content = Model3DGroup });
+                viewport.Children.Add(new ModelVisual3D() { Content = group });
 
                 viewport.Width = CanvasWidth;
                 viewport.Height = CanvasHeight;
@@ -426,10 +426,10 @@ namespace GraphingClaculator.Graphics
             brush.StartPoint = new Point(XMin, YMin);
             brush.EndPoint = new Point(XMax, YMax);
             GradientStop front = new GradientStop();
-            front.Color = (Color)ColorConverter.ConvertFromString("FF3C0406");
+            front.Color = ColorConverter.ConvertFromString("FF3C0406");
             front.Offset = 0;
             GradientStop back = new GradientStop();
-            back.Color = (Color)ColorConverter.ConvertFromString("FFC79B69");
+            back.Color = ColorConverter.ConvertFromString("FFC79B69");
             back.Offset = 1;
            
             brush.GradientStops.Add(front);
@@ -448,10 +448,10 @@ namespace GraphingClaculator.Graphics
             brush.RadiusY = YMax / 2;
 
             GradientStop front = new GradientStop();
-            front.Color = (Color)ColorConverter.ConvertFromString("FF3C0406");
+            front.Color = ColorConverter.ConvertFromString("FF3C0406");
             front.Offset = 0;
             GradientStop back = new GradientStop();
-            back.Color = (Color)ColorConverter.ConvertFromString("FFC79B69");
+            back.Color = ColorConverter.ConvertFromString("FFC79B69");
             back.Offset = 1;
             brush.GradientStops.Add(front);
             brush.GradientStops.Add(back);
@@ -590,8 +590,8 @@ namespace GraphingClaculator.Graphics
             double X = (XMin >= 0) ? 0 : (XMax <= 0) ? 1 : -XMin / CW;
             double Y = (YMin >= 0) ? 1 : (YMax <= 0) ? 0 : (YMax) / CH;
 
-            X = Math.Floor(X * (CanvasWidth - 0));
-            Y = Math.Floor(Y * (CanvasHeight - 0));
+            X = Math.Floor(X * CanvasWidth);
+            Y = Math.Floor(Y * CanvasHeight);
 
             DrawLine(0, Y, CanvasWidth, Y, false);
             DrawText(XMin, new Point(0, Y), "FFFFA800");
@@ -612,7 +612,7 @@ namespace GraphingClaculator.Graphics
             l.Y2 = y2;
 
             l.Stroke = new SolidColorBrush(
-                (Color)ColorConverter.ConvertFromString("FFEBEBEB"));
+                ColorConverter.ConvertFromString("FFEBEBEB"));
 
             l.StrokeThickness = 0.3;
 
@@ -627,37 +627,37 @@ namespace GraphingClaculator.Graphics
             screenCanvas.Children.Add(l);
         }
 
-        public void DrawText(string context, Point position)
+        public void DrawText(string text, Point position)
         {
-            DrawText(context, position, System.Windows.Media.Colors.White);
+            DrawText(text, position, System.Windows.Media.Colors.White);
         }
 
-        public void DrawText(string context, Point position, System.Windows.Media.Color color)
+        public void DrawText(string text, Point position, System.Windows.Media.Color color)
         {
             TextBlock tb = new TextBlock();
-            tb.Text = context.Trim();
+            tb.Text = text.Trim();
             tb.Margin = new Thickness(position.X, position.Y, 0, 0);
             tb.Foreground = new SolidColorBrush(color);
             screenCanvas.Children.Add(tb);
         }
 
-        public void DrawText(string context, Point position, string colorString)
+        public void DrawText(string text, Point position, string colorString)
         {
             TextBlock tb = new TextBlock();
-            tb.Text = context.Trim();
+            tb.Text = text.Trim();
             tb.Margin = new Thickness(position.X, position.Y, 0, 0);
             tb.Foreground = new SolidColorBrush(
-                (System.Windows.Media.Color)ColorConverter.ConvertFromString(colorString));
+                ColorConverter.ConvertFromString(colorString));
             screenCanvas.Children.Add(tb);
         }
 
-        public void DrawText(double context, Point position, string colorString)
+        public void DrawText(double value, Point position, string colorString)
         {
             TextBlock tb = new TextBlock();
-            tb.Text = Math.Round(context, 2).ToString().Trim();
+            tb.Text = Math.Round(value, 2).ToString().Trim();
             tb.Margin = new Thickness(position.X, position.Y, 0, 0);
             tb.Foreground = new SolidColorBrush(
-                (System.Windows.Media.Color)ColorConverter.ConvertFromString(colorString));
+                ColorConverter.ConvertFromString(colorString));
             screenCanvas.Children.Add(tb);
         }
         #endregion
