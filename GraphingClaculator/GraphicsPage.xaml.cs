@@ -197,7 +197,6 @@ namespace GraphingClaculator
             else
                 Zoom(zoomFactor / boost);
 
-            boost = 1;
             e.Handled = true;
         }
 

@@ -185,7 +185,6 @@ namespace MathTools
                 this.Zoom(scale * speedMargin);
             else
                 this.Zoom(scale / speedMargin);
-            speedMargin = 1;
             e.Handled = true;
         }
 

@@ -22,8 +22,7 @@ namespace MathTools
                         break;
 
                     case 2:
-                        var fftcalc = new FFTCalculatorPage();
-                        Contents.Content = fftcalc;
+                        Contents.Content = new FFTCalculatorPage();
                         break;
 
                     default:
