@@ -37,35 +37,7 @@ namespace WatermarkedTextBoxControl
         #endregion
 
         #region Event Handling
-        private EventHandler changedTextEventHandler = delegate { };
-        public event EventHandler WatermarkedTextChanged
-        {
-            add
-            {
-                EventHandler handler = changedTextEventHandler;
-                EventHandler previousHandler;
-                do
-                {
-                    previousHandler = handler;
-                    EventHandler newHandler = (EventHandler)Delegate.Combine(previousHandler, value);
-                    handler = System.Threading.Interlocked.CompareExchange<EventHandler>(ref changedTextEventHandler, newHandler, previousHandler);
-                }
-                while (handler != previousHandler);
-            }
-            remove
-            {
-                EventHandler handler = changedTextEventHandler;
-                EventHandler prev;
-
-                do
-                {
-                    prev = handler;
-                    EventHandler rem = (EventHandler)Delegate.Remove(prev, value);
-                    handler = System.Threading.Interlocked.CompareExchange<EventHandler>(ref changedTextEventHandler, rem, prev);
-                }
-                while (handler != prev);
-            }
-        }
+        public event EventHandler WatermarkedTextChanged = delegate { };
         #endregion
 
         public WatermarkedTextBox()
@@ -86,7 +58,7 @@ namespace WatermarkedTextBoxControl
         {
             if (!String.Equals(this.Text, DefaultText, StringComparison.Ordinal))
             {
-                changedTextEventHandler(this, e);
+                WatermarkedTextChanged(this, e);
             }
 
         }
