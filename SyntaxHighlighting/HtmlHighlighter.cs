@@ -26,11 +26,11 @@ internal sealed class HtmlHighlighter : DisposableResource
 
     public static IEnumerable<SyntaxTextRange> ParseHtmlTokens(string text)
     {
-        Collection<SyntaxTextRange> tr = new Collection<SyntaxTextRange>();
+        Collection<SyntaxTextRange> ranges = new Collection<SyntaxTextRange>();
         using (StringReader tempReader = new StringReader("<rt>" + text + "</rt>"))
         {
-            bool SecondBoldMode = false;
-            bool SecondItalicMode = false;
+            bool boldMode = false;
+            bool italicMode = false;
 
             using (System.Xml.XmlReader xml = System.Xml.XmlReader.Create(tempReader))
             {
@@ -42,24 +42,24 @@ internal sealed class HtmlHighlighter : DisposableResource
                     {
                         case System.Xml.XmlNodeType.Element:
                         case System.Xml.XmlNodeType.EndElement:
-                            switch (currentElement.ToLower())
+                            switch (currentElement)
                             {
                                 case "b":
                                 case "bold":
                                 case "strong":
-                                    SecondBoldMode = !SecondBoldMode;
+                                    boldMode = !boldMode;
                                     break;
                                 case "i":
-                                    SecondItalicMode = !SecondItalicMode;
+                                    italicMode = !italicMode;
                                     break;
                             }
                             break;
                         case System.Xml.XmlNodeType.Text:
-                            System.Windows.Media.Brush Color = GetDecorationBrush(SecondBoldMode ? HtmlTextDecoration.Bold : SecondItalicMode ? HtmlTextDecoration.Italic : HtmlTextDecoration.None);
-                            tr.Add(new SyntaxTextRange(xml.Value, Color, SecondBoldMode, SecondItalicMode));
+                            System.Windows.Media.Brush brush = GetDecorationBrush(boldMode ? HtmlTextDecoration.Bold : italicMode ? HtmlTextDecoration.Italic : HtmlTextDecoration.None);
+                            ranges.Add(new SyntaxTextRange(xml.Value, brush, boldMode, italicMode));
                             break;
                         case System.Xml.XmlNodeType.Whitespace:
-                            tr.Add(new SyntaxTextRange("\r", GetDecorationBrush(HtmlTextDecoration.None)));
+                            ranges.Add(new SyntaxTextRange("\r", GetDecorationBrush(HtmlTextDecoration.None)));
                             break;
                         case System.Xml.XmlNodeType.Attribute:
                         case System.Xml.XmlNodeType.SignificantWhitespace:
@@ -68,7 +68,7 @@ internal sealed class HtmlHighlighter : DisposableResource
                 }
             }
         }
-        return tr;
+        return ranges;
     }
 
     protected override Collection<SyntaxHighlightRules> CreateTokens(Collection<SyntaxHighlightRules> Collection, bool resetColors = true)
