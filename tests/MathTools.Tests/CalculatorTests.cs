@@ -10,7 +10,7 @@ using Xunit;
 namespace MathTools.Tests
 {
     /// <summary>
-    /// The calculator's jobs, each through the calls GraphingCalculator.MainPage makes.
+    /// What the calculator does, each through the calls GraphingCalculator.MainPage makes.
     /// </summary>
     public class CalculatorTests
     {

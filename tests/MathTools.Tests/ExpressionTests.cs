@@ -5,7 +5,7 @@ using Xunit;
 namespace MathTools.Tests
 {
     /// <summary>
-    /// The rules of FunctionParser and the expressions every job rests on.
+    /// The rules of FunctionParser and the expressions every page rests on.
     /// </summary>
     public class ExpressionTests
     {
