@@ -12,11 +12,11 @@ namespace GraphingClaculator
         {
             try
             {
-                XmlSerializer TypeObj = new XmlSerializer(typeof(T));
+                XmlSerializer serializer = new XmlSerializer(typeof(T));
 
                 using (StreamWriter StreamObj = new StreamWriter(FileName))
                 {
-                    TypeObj.Serialize(StreamObj, this);
+                    serializer.Serialize(StreamObj, this);
                 }
             }
             catch (Exception exc)
@@ -31,10 +31,10 @@ namespace GraphingClaculator
             {
                 using (MemoryStream StreamObj = new MemoryStream())
                 {
-                    XmlSerializer TypeObj = new XmlSerializer(typeof(T));
-                    using (StreamWriter StreamWriter = new StreamWriter(StreamObj))
+                    XmlSerializer serializer = new XmlSerializer(typeof(T));
+                    using (StreamWriter writer = new StreamWriter(StreamObj))
                     {
-                        TypeObj.Serialize(StreamWriter, this);
+                        serializer.Serialize(writer, this);
                     }
                     return StreamObj.ToArray();
                 }
@@ -49,11 +49,11 @@ namespace GraphingClaculator
         {
             try
             {
-                XmlSerializer TypeObj = new XmlSerializer(typeof(T));
+                XmlSerializer serializer = new XmlSerializer(typeof(T));
 
                 using (StreamReader StreamObj = new StreamReader(FileName))
                 {
-                    return (T)TypeObj.Deserialize(StreamObj);
+                    return (T)serializer.Deserialize(StreamObj);
                 }
             }
             catch (Exception exc)
@@ -66,11 +66,11 @@ namespace GraphingClaculator
         {
             try
             {
-                XmlSerializer TypeObj = new XmlSerializer(typeof(T));
+                XmlSerializer serializer = new XmlSerializer(typeof(T));
 
                 using (StreamReader StreamObj = new StreamReader(MemoryData))
                 {
-                    return (T)TypeObj.Deserialize(StreamObj);
+                    return (T)serializer.Deserialize(StreamObj);
                 }
             }
             catch
@@ -83,11 +83,11 @@ namespace GraphingClaculator
         {
             try
             {
-                XmlSerializer TypeObj = new XmlSerializer(typeof(T));
+                XmlSerializer serializer = new XmlSerializer(typeof(T));
 
                 using (StreamReader StreamObj = new StreamReader(StringToMemoryStream(Data)))
                 {
-                    return (T)TypeObj.Deserialize(StreamObj);
+                    return (T)serializer.Deserialize(StreamObj);
                 }
             }
             catch

@@ -584,11 +584,11 @@ namespace GraphingClaculator.Graphics
         /// </summary>
         public void DrawAxes()
         {
-            double CW = XMax - XMin;
-            double CH = YMax - YMin;
+            double xRange = XMax - XMin;
+            double yRange = YMax - YMin;
 
-            double X = (XMin >= 0) ? 0 : (XMax <= 0) ? 1 : -XMin / CW;
-            double Y = (YMin >= 0) ? 1 : (YMax <= 0) ? 0 : (YMax) / CH;
+            double X = (XMin >= 0) ? 0 : (XMax <= 0) ? 1 : -XMin / xRange;
+            double Y = (YMin >= 0) ? 1 : (YMax <= 0) ? 0 : YMax / yRange;
 
             X = Math.Floor(X * CanvasWidth);
             Y = Math.Floor(Y * CanvasHeight);
