@@ -735,7 +735,7 @@ namespace GraphingCalculator
 
         }
 
-        private void Button_Click(object sender, RoutedEventArgs e)
+        private void Compute(object sender, RoutedEventArgs e)
         {
             if (ComputeAnswer())
             {
@@ -792,7 +792,7 @@ namespace GraphingCalculator
                 case Key.Enter:
                     if (immediateIsFocused)
                     {
-                        Button_Click(sender, null);
+                        Compute(sender, null);
                     }
                     else
                     {
@@ -931,7 +931,7 @@ namespace GraphingCalculator
             }
         }
 
-        private void fullscreenCode_Click(object sender, RoutedEventArgs e)
+        private void fullscreenButton_Click(object sender, RoutedEventArgs e)
         {
             OnToggleFullScreen(sender, e);
         }

@@ -851,7 +851,7 @@ namespace GraphingCalculator
 			}
 		}
 
-		private void Button_Click( object sender, RoutedEventArgs e )
+		private void Compute( object sender, RoutedEventArgs e )
 		{
 			if ( ComputeAnswer() )
 			{
@@ -905,7 +905,7 @@ namespace GraphingCalculator
 				case Key.Enter:
 					// User can press "Return" key on the keyboard to compute
 					if ( immediateIsFocused )
-						Button_Click( sender, null );
+						Compute( sender, null );
 					else
 						Plot();
 
@@ -1113,7 +1113,7 @@ namespace GraphingCalculator
 		}
 		#endregion
 		#region Full Screen
-		private void fullscreenCode_Click( object sender, RoutedEventArgs e )
+		private void fullscreenButton_Click( object sender, RoutedEventArgs e )
 		{
 			OnToggleFullScreen( sender, e );
 		}
