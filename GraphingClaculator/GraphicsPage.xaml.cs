@@ -171,7 +171,7 @@ namespace GraphingClaculator
                 if (ex.InnerException != null)
                     message = message + "\n" + ex.InnerException.Message;
 
-                ShowErrors("Failed to graph equation.");
+                ShowErrors("Failed to graph equation.\n" + message);
             }
         }
 

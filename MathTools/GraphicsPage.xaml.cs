@@ -162,7 +162,7 @@ namespace MathTools
                 string errors = ex.Message;
                 if (ex.InnerException != null)
                     errors += "\n" + ex.InnerException.Message;
-                this.ShowErrors("Failed to graph equation.");                
+                this.ShowErrors("Failed to graph equation.\n" + errors);
             }
         }
 
